@@ -24,6 +24,13 @@ public class AdMobReward : MonoBehaviour
  
 	void OnDestroy ()
 	{
+		// The instance is shared by the whole run, so the next visit must not find these handlers.
+		RewardAd.OnAdLoaded -= OnAdLoaded;
+		RewardAd.OnAdFailedToLoad -= OnAdLoadFailed;
+		RewardAd.OnAdStarted -= OnAdStarted;
+		RewardAd.OnAdClosed -= OnAdClosed;
+		RewardAd.OnAdRewarded -= OnAdRewarded;
+		RewardAd.OnAdLeavingApplication -= OnAdLeavingApp;
 	}
 
 	//広告の読み込み

@@ -291,8 +291,8 @@ public class Barbar : MonoBehaviour {
 		int bird_ =  Stage.get_bird() + 1;
 
 		// Price grows with the bird number: the first costs 300, the second 600, the third 900.
-		// The check is strict, so exactly 300 * bird_ coins is not enough.
-		if(coin > 300 * bird_){
+		// Exactly 300 * bird_ coins is enough.
+		if(coin >= 300 * bird_){
 			//コインOK
 			this.birdAnimation();
 			this.bird.transform.localScale = new Vector2(0,0);
@@ -368,8 +368,8 @@ public class Barbar : MonoBehaviour {
 
 		int coin = Stage.get_coin();
 		
-		// Strict comparison: a cut needs at least 301 coins although it costs 300.
-		if(coin > 300){
+		// A cut needs at least its price of 300 coins.
+		if(coin >= 300){
 			//コインOK
 			this.cutAnimation();
 			this.cut.transform.localScale = new Vector2(0,0);

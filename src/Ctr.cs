@@ -446,6 +446,7 @@ public class Ctr : MonoBehaviour {
                         rIro.transform.localPosition = new Vector3(0F, -755F + panchSpeed, 0);
                     }
                 } 
+                powerUP(0F);
             }
         }
     } 

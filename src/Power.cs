@@ -52,7 +52,7 @@ public class Power : MonoBehaviour
             ctr.GetComponent<Ctr>().leftCountDown();
         }else{
             ctr = GameObject.Find("ctr");
-            ctr.GetComponent<Ctr>().leftCountDown();
+            ctr.GetComponent<Ctr>().rightCountDown();
         }
         Destroy(this.gameObject);
     }

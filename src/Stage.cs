@@ -119,7 +119,7 @@ public class Stage : MonoBehaviour
 
        // Stage 1 is unlocked when nothing has been saved.
        maxStage = PlayerPrefs.GetInt("maxStage", 1);
-       afloLevel = PlayerPrefs.GetInt("maxStage", 1);
+       afloLevel = PlayerPrefs.GetInt("afloLevel", 0);
        
        //　承前スクロール位置指定
        float scrollNum = Mathf.Floor((maxStage - 1)/3);

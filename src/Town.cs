@@ -40,6 +40,8 @@ public class Town : MonoBehaviour
     void Start()
     {
         soundControl = GameObject.Find("soundControl");
+        // Loads the saved level before setBird and setAflo read Stage.afloLevel.
+        Stage.get_afloLevel();
         GameObject menuBar=GameObject.Find("menuBar");
         menuBar.GetComponent<Menu>().showMenu(true);
         menuBar.GetComponent<Menu>().showTop(false);
