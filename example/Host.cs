@@ -110,10 +110,10 @@ public static class Host
         GameObject go = find(name);
         Button button = go == null ? null : go.GetComponent<Button>();
         if (button == null) { return (go == null ? "no object " : "no button on ") + name; }
+        frames(1);
         if (!go.activeInHierarchy) { return name + " is not active"; }
         if (!button.interactable) { return name + " is not interactable"; }
-        button.onClick.Invoke();
-        frames(1);
+        PlayerLoop.Frame(button.onClick.Invoke);
         return "clicked " + name;
     }
 

@@ -25,6 +25,9 @@ public class AdMobReward : MonoBehaviour
 	void OnDestroy ()
 	{
 		// The instance is shared by the whole run, so the next visit must not find these handlers.
+		if(RewardAd == null){
+			return;
+		}
 		RewardAd.OnAdLoaded -= OnAdLoaded;
 		RewardAd.OnAdFailedToLoad -= OnAdLoadFailed;
 		RewardAd.OnAdStarted -= OnAdStarted;

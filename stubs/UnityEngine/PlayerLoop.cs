@@ -93,8 +93,8 @@ namespace UnityEngine
             return list;
         }
 
-        /// <summary>One frame of 1/60 s.</summary>
-        public static void Frame()
+        /// <summary>One frame of 1/60 s; <paramref name="events"/> (a UI click) runs after the Starts, as the event system does.</summary>
+        public static void Frame(Action events = null)
         {
             frameCount++;
             Time.time += Time.deltaTime;
@@ -118,6 +118,7 @@ namespace UnityEngine
                     }
                 }
             }
+            events?.Invoke();
             foreach (MonoBehaviour b in all<MonoBehaviour>()) {
                 if (b.started && live(b)) { run(b, "Update"); }
             }
