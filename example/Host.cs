@@ -40,6 +40,7 @@ public static class Host
         }
         if (SceneManager.GetActiveScene().name != scene) {
             Console.WriteLine("scene: " + SceneManager.GetActiveScene().name);
+            frames(1);
         }
     }
 
@@ -110,7 +111,6 @@ public static class Host
         GameObject go = find(name);
         Button button = go == null ? null : go.GetComponent<Button>();
         if (button == null) { return (go == null ? "no object " : "no button on ") + name; }
-        frames(1);
         if (!go.activeInHierarchy) { return name + " is not active"; }
         if (!button.interactable) { return name + " is not interactable"; }
         PlayerLoop.Frame(button.onClick.Invoke);
