@@ -128,7 +128,7 @@ public static class Host
         if (go.GetComponent<RawImage>() != null) { text.Append(", texture " + (go.GetComponent<RawImage>().texture?.name ?? "none")); }
         if (go.GetComponent<Text>() != null) { text.Append(", text \"" + go.GetComponent<Text>().text + "\""); }
         if (go.GetComponent<Button>() != null) { text.Append(", interactable " + go.GetComponent<Button>().interactable); }
-        if (go.GetComponent<Animator>() != null) { text.Append(", state " + (go.GetComponent<Animator>().state ?? "none")); }
+        if (go.GetComponent<Animator>() != null) { text.Append(", state " + (go.GetComponent<Animator>().state ?? "none") + (go.GetComponent<Animator>().enabled ? "" : " (stopped)")); }
         return text.ToString();
     }
 

@@ -67,12 +67,12 @@ static class Scenes
         }
         GameObject menuBar = make("menuBar");
         Menu menu = menuBar.AddComponent<Menu>();
-        GameObject header = make("header", menuBar, 0, 4.4f);
-        GameObject coin = make("coin_bg", header, 1.36f, 0);
+        GameObject header = make("header", menuBar);
+        GameObject coin = make("coin_bg", header);
         coin.AddComponent<Image>();
         make("Text", coin).AddComponent<Text>();
         make("icon", coin).AddComponent<Image>();
-        make("bird_bg", header, -1.36f, 0).AddComponent<Image>();
+        make("bird_bg", header).AddComponent<Image>();
         button("top_btn", menu.goTop, header);
     }
 
