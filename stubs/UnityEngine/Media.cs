@@ -16,11 +16,9 @@ namespace UnityEngine
 
     public class Sprite : Object
     {
-        public Texture2D texture { get; private set; }
-
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
         {
-            return new Sprite { name = texture.name, texture = texture };
+            return new Sprite { name = texture.name };
         }
     }
 
@@ -92,23 +90,16 @@ namespace UnityEngine
     {
         readonly string url;
         readonly byte[] bytes;
-        public string error { get; private set; }
-        public bool isDone { get { return true; } }
 
+        /// <summary>Downloads at once, so the coroutine that yields it resumes on the next frame; a failed download gives no bytes.</summary>
         public WWW(string url)
         {
             this.url = url;
             try {
                 using (var client = new HttpClient()) {
-                    HttpResponseMessage response = client.GetAsync(url).GetAwaiter().GetResult();
-                    if (response.IsSuccessStatusCode) {
-                        bytes = response.Content.ReadAsByteArrayAsync().GetAwaiter().GetResult();
-                    } else {
-                        error = (int)response.StatusCode + " " + response.ReasonPhrase;
-                    }
+                    bytes = client.GetByteArrayAsync(url).GetAwaiter().GetResult();
                 }
-            } catch (Exception e) {
-                error = e.Message;
+            } catch (HttpRequestException) {
             }
         }
 

@@ -64,7 +64,6 @@ namespace UnityEngine
             return new GameObject(name) { prefab = true };
         }
 
-        public GameObject gameObject { get { return this; } }
         public bool activeSelf { get { return active; } }
         public bool activeInHierarchy { get { return active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
         internal GameObject root { get { return transform.parent == null ? this : transform.parent.gameObject.root; } }
