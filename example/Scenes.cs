@@ -203,11 +203,11 @@ static class Scenes
         button("out_btn", barbar.exitBarbar);
         make("cut");
         GameObject cut = make("cut_bg");
-        button("ok_btn", barbar.cutPlay, cut);
+        button("ok_btn", barbar.cutPlay, cut).transform.localPosition = new Vector3(1, -1, 0);
         button("esc_btn", barbar.cutEsc, cut);
         make("bird");
         GameObject bird = make("bird_bg2");
-        button("ok_btn", barbar.birdPlay, bird);
+        button("ok_btn", barbar.birdPlay, bird).transform.localPosition = new Vector3(1, -1, 0);
         button("esc_btn", barbar.birdEsc, bird);
         for (int i = 1; i <= 3; i++) { make("msg_coin" + i, bird); }
         GameObject cutLoading = make("cut_loading");

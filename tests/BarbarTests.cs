@@ -66,9 +66,9 @@ public class BarbarTests : Play
     {
         reach("barbar_btn", "afloLevel", 3, "coin", 299, "bird", 1);
         run("click cut_btn", "wait 0.6", "click cut_bg/ok_btn", "wait 0.1");
-        Assert.NotEqual(0, at("cut_bg/ok_btn").x);
+        Assert.NotEqual(1, at("cut_bg/ok_btn").x);
         run("wait 0.5");
-        Assert.Equal(0, at("cut_bg/ok_btn").x);
+        Assert.Equal(1, at("cut_bg/ok_btn").x);
         Assert.Equal(1, scale("cut").x);
         Assert.Equal(299, saved("coin"));
         Assert.Equal(3, saved("afloLevel"));
