@@ -96,7 +96,7 @@ public class AdMobReward : MonoBehaviour
 		Debug.Log("AdLoadFailed");
 		
 		//次の広告の予約
-		IsActive = true;
+		IsActive = false;
 		this.requestRewardAd();
 	}
 

@@ -65,6 +65,8 @@ public class Admob_inter : MonoBehaviour {
 	private void HandleInterstitialLeftApplication(object sender, System.EventArgs args)
 	{	
 		if (this._interstitial != null){
+			// The left ad still closes later, and its close must not destroy the next one.
+			this._interstitial.OnAdClosed -= HandleInterstitialClosed;
 			this._interstitial.Destroy();
 		}
 

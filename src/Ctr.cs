@@ -330,14 +330,18 @@ public class Ctr : MonoBehaviour {
         SpriteRenderer spriteRenderer = bg.GetComponent<SpriteRenderer>();
         // The sprite uses the whole downloaded texture with a centred pivot, so the image size
         // decides its size on screen.
-        spriteRenderer.sprite = Sprite.Create(www.texture, new Rect(0, 0, www.texture.width, www.texture.height), new Vector2(0.5f, 0.5f));
+        Texture2D tex = www.texture;
+        spriteRenderer.sprite = Sprite.Create(tex, new Rect(0, 0, tex.width, tex.height), new Vector2(0.5f, 0.5f));
+        www.Dispose();
         StartCoroutine(getKao());
     }
     IEnumerator getKao() { 
         WWW www = new WWW("http://assets.example/boxing/kao/"+Stage.kao );
         yield return www;
         SpriteRenderer spriteRenderer = compHead.GetComponent<SpriteRenderer>();
-        spriteRenderer.sprite = Sprite.Create(www.texture, new Rect(0, 0, www.texture.width, www.texture.height), new Vector2(0.5f, 0.5f));
+        Texture2D tex = www.texture;
+        spriteRenderer.sprite = Sprite.Create(tex, new Rect(0, 0, tex.width, tex.height), new Vector2(0.5f, 0.5f));
+        www.Dispose();
 		// The loading cover hides only after the face is set, so the opponent never shows without
 		// a face.
 		load.SetActive(false);
@@ -719,13 +723,14 @@ public class Ctr : MonoBehaviour {
         gage_comp_green.transform.localScale = new Vector3(compDamage, 1F, 1F);
         iTween.ScaleTo(gage_comp_red, iTween.Hash(
            "x", compDamage, "time", 0.5F, "delay", 0.5F, "easetype", iTween.EaseType.easeOutQuad,
-           "oncomplete", "compChk", "oncompletetarget", gameObject
+           "oncomplete", "compChk", "oncompleteparams", panchSpeed, "oncompletetarget", gameObject
         ));
     } 
-    void compChk(){
+    void compChk(float hitSpeed){
         gage_comp.SetActive(false);
 
-        int count = Mathf.FloorToInt((panchSpeed/60));
+        // The speed is the one of the hit, since a new press or a bird resets panchSpeed first.
+        int count = Mathf.FloorToInt((hitSpeed/60));
         // The reward is half the star count rounded down, plus one if any star showed. Count 3
         // gives 2 coins rounds and count 0 gives none.
         coinCount = Mathf.FloorToInt((count/2));

@@ -66,7 +66,7 @@ public class NetImg : MonoBehaviour
             // absolute http or https URL.
             if (collition2d != null && collition2d.tag == "adBtn" && urlPath != string.Empty && IsWebUrl(urlPath))
             {
-                Application.OpenURL(urlPath);                   
+                Application.OpenURL(urlPath.Trim());                   
             }
         }
     }

@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Xml;
 using UnityEngine;
 using UnityEngine.UI;
@@ -237,6 +238,7 @@ public class Stage : MonoBehaviour
 
         // textureNonReadable keeps no CPU-side copy of the pixels.
         image.texture = www.textureNonReadable;
+        www.Dispose();
         loadCount ++;
         // Hides the loading cover once every picture has arrived, which is stageCount - 1 pictures
         // since the last slot loads none.
@@ -270,11 +272,11 @@ public class Stage : MonoBehaviour
       skin = player[nowStage - 1].SelectNodes("skin")[0].InnerText;
       // Parse throws on a missing or non-numeric field, and goGame is then never reached.
       globe = int.Parse(player[nowStage - 1].SelectNodes("globe")[0].InnerText);
-      power = float.Parse(player[nowStage - 1].SelectNodes("power")[0].InnerText);
-      stamina = float.Parse(player[nowStage - 1].SelectNodes("stamina")[0].InnerText);
-      speed = float.Parse(player[nowStage - 1].SelectNodes("speed")[0].InnerText);
-      technique = float.Parse(player[nowStage - 1].SelectNodes("technique")[0].InnerText);
-      experience = float.Parse(player[nowStage - 1].SelectNodes("experience")[0].InnerText);
+      power = float.Parse(player[nowStage - 1].SelectNodes("power")[0].InnerText, CultureInfo.InvariantCulture);
+      stamina = float.Parse(player[nowStage - 1].SelectNodes("stamina")[0].InnerText, CultureInfo.InvariantCulture);
+      speed = float.Parse(player[nowStage - 1].SelectNodes("speed")[0].InnerText, CultureInfo.InvariantCulture);
+      technique = float.Parse(player[nowStage - 1].SelectNodes("technique")[0].InnerText, CultureInfo.InvariantCulture);
+      experience = float.Parse(player[nowStage - 1].SelectNodes("experience")[0].InnerText, CultureInfo.InvariantCulture);
 
       // The static fields are all set before the scene load so the game scene can read them.
       goGame();

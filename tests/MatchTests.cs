@@ -66,7 +66,8 @@ public class MatchTests : Play
         Assert.NotNull(find("coin(Clone)"));
         // 31 frames at 300 px below the press point: panchSpeed 116.25, one star and one coin round.
         Assert.Equal(1 - (0.1f * (8f / 50) + 116.25f / 2500), scale("gage_comp/midori").x, 4);
-        run("wait 1.5");
+        // A new press resets the speed before the gauge settles; the coins still follow the hit.
+        run("press 100 1300", "wait 1.5");
         Assert.InRange(saved("coin"), 15, 19);
         Assert.Equal(saved("coin").ToString(), text("coin_bg/Text"));
     }
