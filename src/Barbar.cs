@@ -85,11 +85,9 @@ public class Barbar : MonoBehaviour {
 		this.animationSetup();
 
 
-		GameObject menu1 = GameObject.Find("msg1");
 
 		GameObject menu2 = GameObject.Find("msg2");
 		menu2.transform.localScale = new Vector2(0,0);
-		GameObject menu3 = GameObject.Find("msg3");
 		GameObject menu4 = GameObject.Find("msg4");
 		menu4.transform.localScale = new Vector2(0,0);
 
@@ -301,7 +299,6 @@ public class Barbar : MonoBehaviour {
 			//コイン足りない
 			GameObject okButton = bird_bg.transform.Find("ok_btn").gameObject;
 			float bx = okButton.transform.localPosition.x;
-			float by = okButton.transform.localPosition.y;
 			// Shakes the OK button to signal too few coins; the popup stays open.
 			iTween.PunchPosition(okButton, iTween.Hash("x", bx + 0.0001f, "time", 0.5f));
 
@@ -378,7 +375,6 @@ public class Barbar : MonoBehaviour {
 			//コイン足りない
 			GameObject okButton = cut_bg.transform.Find("ok_btn").gameObject;
 			float bx = okButton.transform.localPosition.x;
-			float by = okButton.transform.localPosition.y;
 			iTween.PunchPosition(okButton, iTween.Hash("x", bx + 0.0001f, "time", 0.5f));
 
 			return;

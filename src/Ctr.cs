@@ -138,7 +138,6 @@ public class Ctr : MonoBehaviour {
             
         admob = GameObject.Find("admob");
 
-        GameObject tvBG = GameObject.Find("tvBG");
         guide = GameObject.Find("guide");
         guide.SetActive(false); 
         adCount = PlayerPrefs.GetInt("adCount", 0);
@@ -418,7 +417,6 @@ public class Ctr : MonoBehaviour {
     }
     void drag(){
         if(mouseFlg == true){
-            float dx = Input.mousePosition.x - dragX;
             float dy = Input.mousePosition.y - dragY;
             // dy is measured from the press point, not from the last frame, so a held downward
             // drag keeps adding each frame. Holding 200 pixels below the start adds 2.5 per frame.
@@ -463,7 +461,6 @@ public class Ctr : MonoBehaviour {
         hurueR_P.SetActive(false);  
 
         if(mouseFlg==true){
-            float dy = (Input.mousePosition.y - dragY)*-1;
             if(dragMode=="right"){
                 leftP();
             }else{
@@ -644,14 +641,14 @@ public class Ctr : MonoBehaviour {
         // Adding 1.9 puts the effect at the opponent's offset from the centre of the sway.
         compX = compX + 1.9F;
         Vector3 tairyouP = new Vector3(compX, 2.11F, 1);
-        GameObject hitEffect = Instantiate(BLOCK_BLUE, tairyouP, Quaternion.identity); 
+        Instantiate(BLOCK_BLUE, tairyouP, Quaternion.identity); 
 
         // A block always throws exactly four smoke puffs.
         for(int i=0; i<4; i++){
             float playerX = compX + Random.Range(-1.8f, 1.8f);
             float playerY = 2.11F + Random.Range(-1.8f, 1.8f);
             tairyouP = new Vector3(playerX, playerY, 1);
-            GameObject kemuriP = Instantiate(kemuri, tairyouP, Quaternion.identity);
+            Instantiate(kemuri, tairyouP, Quaternion.identity);
         } 
     } 
     void blueG(){//コンピュータのパンチ　プレイヤーがブロック
@@ -661,13 +658,13 @@ public class Ctr : MonoBehaviour {
         stateComp = "N";
         float playerX = 0F;
         Vector3 tairyouC = new Vector3(playerX, -2.11F, 1);
-        GameObject hitEffect = Instantiate(BLOCK_RED, tairyouC, Quaternion.identity); 
+        Instantiate(BLOCK_RED, tairyouC, Quaternion.identity); 
 
         for(int i=0; i<4; i++){
             float compX = Random.Range(-1.8f, 1.8f);
             float compY = -2.11F + Random.Range(-1.8f, 1.8f);
             tairyouC = new Vector3(compX, compY, 1);
-            GameObject kemuriC = Instantiate(kemuri, tairyouC, Quaternion.identity);
+            Instantiate(kemuri, tairyouC, Quaternion.identity);
         } 
     }
     void redHit(){//プレイヤーのパンチがコンピュータに当たった
@@ -683,7 +680,7 @@ public class Ctr : MonoBehaviour {
         float compX = comp.transform.localPosition.x;
         compX = compX + 1.9F;
         Vector3 tairyouP = new Vector3(compX, 2.45F, 1);
-        GameObject hitEffect = Instantiate(red_hit, tairyouP, Quaternion.identity);
+        Instantiate(red_hit, tairyouP, Quaternion.identity);
 
         // Effects grow with swipe speed: panchSpeed 180 gives 3 stars and 3 coins, and under 60
         // gives none.
@@ -694,7 +691,7 @@ public class Ctr : MonoBehaviour {
             float playerY = 2.45F + Random.Range(-1.8f, 1.8f);
             tairyouP = new Vector3(playerX, playerY, 1);
 
-            GameObject playerHit = Instantiate(STAR_RED, tairyouP, Quaternion.identity); 
+            Instantiate(STAR_RED, tairyouP, Quaternion.identity); 
         }
         //コインのオブジェクト
         for(int i=0; i<count; i++){
@@ -702,7 +699,7 @@ public class Ctr : MonoBehaviour {
             float playerY = 2.45F + Random.Range(-1.8f, 1.8f);
             tairyouP = new Vector3(playerX, playerY, 1);
 
-            GameObject playerHit = Instantiate(coin, tairyouP, Quaternion.identity);
+            Instantiate(coin, tairyouP, Quaternion.identity);
         }
 
 
@@ -831,14 +828,14 @@ public class Ctr : MonoBehaviour {
         stateComp = "N";
         float playerX =  0F;
         Vector3 tairyouC = new Vector3(playerX, -1.2F, 1);
-        GameObject blueHitEffect = Instantiate(blue_hit, tairyouC, Quaternion.identity);
+        Instantiate(blue_hit, tairyouC, Quaternion.identity);
 
         for(int i=0; i<4; i++){
             float blueX = Random.Range(-1.8f, 1.8f);
             float blueY = -1.2F + Random.Range(-1.8f, 1.8f);
             tairyouC = new Vector3(blueX, blueY, 1);
 
-            GameObject STAR_BLUEC = Instantiate(STAR_BLUE, tairyouC, Quaternion.identity);
+            Instantiate(STAR_BLUE, tairyouC, Quaternion.identity);
         }
         
         gage_player.SetActive(true);

@@ -170,7 +170,6 @@ public class Stage : MonoBehaviour
             maxYY = yy;
             Vector3 pos = new Vector3(xx, yy, 0);
             GameObject btn_pfb = Instantiate(btnPlfb, pos, Quaternion.identity);
-            GameObject btn_set = GameObject.Find("btn_set");
             btn_pfb.transform.SetParent(btn_set.transform , false);
             // The 1-based stage number, which StageBtn reads back with int.Parse.
             btn_pfb.name = (i + 1).ToString();

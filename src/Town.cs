@@ -70,7 +70,6 @@ public class Town : MonoBehaviour
 
     void setBird()
     {
-        int level = Stage.afloLevel;
         for (int i = 0;i < 3; i++)
         {
             // Hides all three birds first, so only the first Stage.bird of them become visible;
@@ -102,7 +101,6 @@ public class Town : MonoBehaviour
         Sprite kaoSP;
         SpriteRenderer backSR = back.GetComponent<SpriteRenderer>();
         Sprite backSP;
-        int l=Stage.afloLevel;
         // Any level outside 0..6 matches no branch and leaves the scene's sprites as they are.
         if (Stage.afloLevel == 0)
         {
