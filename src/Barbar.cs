@@ -86,10 +86,10 @@ public class Barbar : MonoBehaviour {
 
 
 
-		GameObject menu2 = GameObject.Find("msg2");
-		menu2.transform.localScale = new Vector2(0,0);
-		GameObject menu4 = GameObject.Find("msg4");
-		menu4.transform.localScale = new Vector2(0,0);
+		GameObject msg2 = GameObject.Find("msg2");
+		msg2.transform.localScale = new Vector2(0,0);
+		GameObject msg4 = GameObject.Find("msg4");
+		msg4.transform.localScale = new Vector2(0,0);
 
 
 
@@ -232,24 +232,24 @@ public class Barbar : MonoBehaviour {
 		iTween.MoveTo(masaru_f, iTween.Hash("x", 0,"time",1.0f,"delay",0.5f,"easetype",iTween.EaseType.easeOutCubic,"isLocal",true));
 
 		
-		GameObject b = GameObject.Find("cut_btn");
+		GameObject cut_btn = GameObject.Find("cut_btn");
 		// Level 0 already has the base face, so cutting is disabled there.
 		if(Stage.afloLevel == 0){
-			b.GetComponent<Button>().interactable = false;	
+			cut_btn.GetComponent<Button>().interactable = false;	
 		}
-		b.transform.localScale = new Vector2(0,0);
-		iTween.ScaleTo(b, iTween.Hash("x",1,"y",1,"time",0.5f,"delay",1.5f,"easetype",iTween.EaseType.easeOutCubic));
+		cut_btn.transform.localScale = new Vector2(0,0);
+		iTween.ScaleTo(cut_btn, iTween.Hash("x",1,"y",1,"time",0.5f,"delay",1.5f,"easetype",iTween.EaseType.easeOutCubic));
 
 		
 		
-		GameObject c = GameObject.Find("bird_btn");
+		GameObject bird_btn = GameObject.Find("bird_btn");
 		// With three birds every slot is filled; another purchase would index past toriList and
 		// the position tables.
 		if(Stage.bird > 2){
-			c.GetComponent<Button>().interactable = false;	
+			bird_btn.GetComponent<Button>().interactable = false;	
 		}
-		c.transform.localScale = new Vector2(0,0);
-		iTween.ScaleTo(c, iTween.Hash("x",1,"y",1,"time",0.5f,"delay",2.0f,"easetype",iTween.EaseType.easeOutCubic));
+		bird_btn.transform.localScale = new Vector2(0,0);
+		iTween.ScaleTo(bird_btn, iTween.Hash("x",1,"y",1,"time",0.5f,"delay",2.0f,"easetype",iTween.EaseType.easeOutCubic));
 	
 	}
 
@@ -424,10 +424,10 @@ public class Barbar : MonoBehaviour {
 		GameObject masaru_f = GameObject.Find("master_f");
 		masaru_f.transform.localPosition = new Vector2(-1400,masaru_f.transform.localPosition.y);
 		
-		GameObject a = GameObject.Find("cut_btn");
-		a.transform.localScale = new Vector2(0,0);
-		GameObject b = GameObject.Find("bird_btn");
-		b.transform.localScale = new Vector2(0,0);
+		GameObject cut_btn = GameObject.Find("cut_btn");
+		cut_btn.transform.localScale = new Vector2(0,0);
+		GameObject bird_btn = GameObject.Find("bird_btn");
+		bird_btn.transform.localScale = new Vector2(0,0);
 
 
 
@@ -458,15 +458,15 @@ public class Barbar : MonoBehaviour {
 		GameObject masaru_f = GameObject.Find("master_f");
 		masaru_f.transform.localPosition = new Vector2(-1400,masaru_f.transform.localPosition.y);
 		
-		GameObject a = GameObject.Find("cut_btn");
-		a.transform.localScale = new Vector2(0,0);
-		GameObject b = GameObject.Find("bird_btn");
-		b.transform.localScale = new Vector2(0,0);
+		GameObject cut_btn = GameObject.Find("cut_btn");
+		cut_btn.transform.localScale = new Vector2(0,0);
+		GameObject bird_btn = GameObject.Find("bird_btn");
+		bird_btn.transform.localScale = new Vector2(0,0);
 		
 		// Count is raised before setBird so the new bird appears; setBird only reads Stage.bird.
-		int b2 = Stage.get_bird();
-		b2 ++;
-		Stage.set_bird(b2);
+		int bird_ = Stage.get_bird();
+		bird_ ++;
+		Stage.set_bird(bird_);
 
 		this.setBird();
 	}
@@ -475,9 +475,9 @@ public class Barbar : MonoBehaviour {
 	public void birded(){
 		Debug.Log("おっさん登場する");
 		//おっさん
-		GameObject masaru_f2 = GameObject.Find("master_f3");
-		masaru_f2.transform.localPosition = new Vector2(-1400,masaru_f2.transform.localPosition.y);
-		iTween.MoveTo(masaru_f2, iTween.Hash("x", 0,"time",1.0f,"delay",0.5f,"easetype",iTween.EaseType.easeOutCubic,"isLocal",true));
+		GameObject masaru_f3 = GameObject.Find("master_f3");
+		masaru_f3.transform.localPosition = new Vector2(-1400,masaru_f3.transform.localPosition.y);
+		iTween.MoveTo(masaru_f3, iTween.Hash("x", 0,"time",1.0f,"delay",0.5f,"easetype",iTween.EaseType.easeOutCubic,"isLocal",true));
 
 		//リトライ
 		GameObject re_ = GameObject.Find("re_btn");

@@ -471,15 +471,15 @@ public class Ctr : MonoBehaviour {
     void powerUP(float num){   
         // One power item per 15 units of panchSpeed, spawned only while that exceeds the left or
         // right count.
-        int came = Mathf.FloorToInt((panchSpeed/15));
+        int powerCount = Mathf.FloorToInt((panchSpeed/15));
         float xPosition = Random.Range(-0.5f, 0.5f);
         float yPosition = Random.Range(-0.5f, 0.5f);
-        if(came > leftCount){
+        if(powerCount > leftCount){
             Vector3 pos = new Vector3((num + xPosition), (-0.41f + yPosition), 0);
             GameObject PowerC = Instantiate(power, pos, Quaternion.identity);
             PowerC.GetComponent<Power>().leftCount(); 
         } 
-        if(came > rightCount){
+        if(powerCount > rightCount){
             Vector3 pos = new Vector3((num + xPosition), (-0.41f + yPosition), 0);
             GameObject PowerC = Instantiate(power, pos, Quaternion.identity);
             PowerC.GetComponent<Power>().rightCount(); 
@@ -760,8 +760,8 @@ public class Ctr : MonoBehaviour {
         GameObject top_btn = GameObject.Find("top_btn");
         top_btn.SetActive(false);
         // The hair level goes up after a win and also after a loss.
-        int a = Stage.get_afloLevel() + 1;
-        Stage.set_afloLevel(a);
+        int aLevel = Stage.get_afloLevel() + 1;
+        Stage.set_afloLevel(aLevel);
 
         AudioClip audioClip = soundControl.GetComponent<SoundControl>().endSE;
         soundControl.GetComponent<SoundControl>().seSound(audioClip);
@@ -861,8 +861,8 @@ public class Ctr : MonoBehaviour {
     void lose(){
         GameObject top_btn = GameObject.Find("top_btn");
         top_btn.SetActive(false);
-        int a = Stage.get_afloLevel() + 1;
-        Stage.set_afloLevel(a);
+        int aLevel = Stage.get_afloLevel() + 1;
+        Stage.set_afloLevel(aLevel);
         
         AudioClip audioClip = soundControl.GetComponent<SoundControl>().endSE;
         soundControl.GetComponent<SoundControl>().seSound(audioClip);

@@ -95,11 +95,11 @@ public class Stage : MonoBehaviour
       get_coin();
       get_bird();
       GameObject header = GameObject.Find("header");
-      GameObject target = header.transform.Find ("coin_bg").gameObject;
-      GameObject  target2 = target.transform.Find ("Text").gameObject;
-      target2.GetComponent<Text>().text = coin.ToString();
-      GameObject target3 = header.transform.Find ("bird_bg").gameObject;
-      Image img = target3.GetComponent<Image> ();
+      GameObject coinBg = header.transform.Find ("coin_bg").gameObject;
+      GameObject  coinText = coinBg.transform.Find ("Text").gameObject;
+      coinText.GetComponent<Text>().text = coin.ToString();
+      GameObject birdBg = header.transform.Find ("bird_bg").gameObject;
+      Image img = birdBg.GetComponent<Image> ();
       img.sprite = Resources.Load<Sprite>("common/bard_" + bird); 
     }
     // Start is called before the first frame update

@@ -29,7 +29,7 @@ public class StageBtn : MonoBehaviour
  
         GameObject ctrl = GameObject.Find("ctr");
         // The parent is the prefab root, which Stage named with the 1-based stage number.
-        GameObject name = transform.parent.gameObject;
-        ctrl.GetComponent<Stage>().stageON(int.Parse(name.name));
+        GameObject parent = transform.parent.gameObject;
+        ctrl.GetComponent<Stage>().stageON(int.Parse(parent.name));
     }
 }
