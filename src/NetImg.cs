@@ -59,7 +59,7 @@ public class NetImg : MonoBehaviour
     {
         if (Input.GetMouseButtonUp(0))
         {
-            Vector2 tapPoint = (Vector2)Camera.main.ScreenToWorldPoint(Input.mousePosition);
+            Vector2 tapPoint = Camera.main.ScreenToWorldPoint(Input.mousePosition);
             Collider2D collition2d = Physics2D.OverlapPoint(tapPoint);
 
             // Opens the link only for a tap on an "adBtn" collider, and only when the link is an
