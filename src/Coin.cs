@@ -9,14 +9,14 @@ public class Coin : MonoBehaviour
     void Start()
     {
         if(this.gameObject != null){
-            float so = Random.Range(0.5f,0.8f);
+            float delay = Random.Range(0.5f,0.8f);
             // Starts at zero so that ScaleTo grows it to full size.
             this.gameObject.transform.localScale = new Vector2(0,0);
             iTween.ScaleTo(this.gameObject,iTween.Hash(
             "x",1,
             "y",1,
             "time", 0.3f,
-            "delay",so,
+            "delay",delay,
             "easetype", iTween.EaseType.linear,
             "oncomplete","coinAnimation","oncompletetarget",this.gameObject
             ));

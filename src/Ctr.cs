@@ -584,10 +584,10 @@ public class Ctr : MonoBehaviour {
         actionSpan();//次の攻撃までの時間
         // Random.Range with ints leaves out the top value, so left punch, right punch and guard
         // each come up one time in three.
-        int loop = Random.Range(0, 3);
-        if(loop==0){   
+        int pick = Random.Range(0, 3);
+        if(pick==0){   
           leftPunch();//パンチ左
-        }else if(loop==1){
+        }else if(pick==1){
           rightPunch();//パンチ右
         }else{
             compAnimation.Play("guard");

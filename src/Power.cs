@@ -13,11 +13,11 @@ public class Power : MonoBehaviour
     private GameObject ctr;
     void Start()
     {
-        float so = Random.Range(0.5f,0.8f);
+        float delay = Random.Range(0.5f,0.8f);
         iTween.FadeTo(this.gameObject,iTween.Hash(
             "alpha",0,
             "time", 0.5f,
-            "delay",so,
+            "delay",delay,
             "easetype", iTween.EaseType.linear,
             "oncomplete","crash","oncompletetarget",this.gameObject
         ));

@@ -11,23 +11,23 @@ public class Star_effects : MonoBehaviour
     void Start()
     {
         this.gameObject.transform.localScale = new Vector3 (0, 0, 1);
-        float so = Random.Range(0.05f,0.1f);
+        float delay = Random.Range(0.05f,0.1f);
         iTween.ScaleTo(this.gameObject,iTween.Hash(
                             "x",1,
                             "y",1,
                             "time", 0.1f,
-                            "delay",so,
+                            "delay",delay,
                             "easetype", iTween.EaseType.linear,
                             "oncomplete","fade"
                         ));
     }
     void fade(){
-        float so = Random.Range(0.05f,0.1f);
+        float delay = Random.Range(0.05f,0.1f);
         iTween.ScaleTo(this.gameObject,iTween.Hash(
                             "x",0,
                             "y",0,
                             "time", 0.2f,
-                            "delay",so,
+                            "delay",delay,
                             "easetype", iTween.EaseType.linear,
                             "oncomplete","end"
                         ));
